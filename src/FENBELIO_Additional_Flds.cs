@@ -4,10 +4,7 @@ using System.Runtime.Serialization;
 using Hansen.Core;
 using Hansen.Core.Attributes;
 using Hansen.Core.Data;
-using Hansen.Core.Data.Query;
 using Hansen.Core.Business;
-using Hansen.Core.Business.BOCache;
-using Hansen.Core.SystemConfig;
 using Hansen.Core.Localization;
 using Hansen.DAS;
 

@@ -5,10 +5,7 @@ using System.Runtime.Serialization;
 using Hansen.Core;
 using Hansen.Core.Attributes;
 using Hansen.Core.Data;
-using Hansen.Core.Data.Query;
 using Hansen.Core.Business;
-using Hansen.Core.Business.BOCache;
-using Hansen.Core.SystemConfig;
 using Hansen.Core.Localization;
 using Hansen.DAS;
 
@@ -131,7 +128,7 @@ namespace ObneVan.FENBELIO
             IEnhancedComponent iObject = null;
             FENBELIO_Additional_FldsCollection rObject = null;
 
-            result = ServerApplication.LoadPersonalizedComponent("ObneVan.FENBELIO.FENBELIO_Additional_FldsCollection", oParentObject, ref iObject);
+            result = ServerApplication.LoadPersonalizedComponent("ObneVan.FENBELIO.FENBELIO_Additional_FldsCollection", oParentObject, out iObject);
             if (iObject != null)
             {
                 rObject = (FENBELIO_Additional_FldsCollection)iObject;
