@@ -124,7 +124,6 @@ namespace Hansen.Core
 
     public interface IEnhancedComponent : IComponent
     {
-        string SystemLicense { get; }
     }
 
     public interface IReadOnlyComponent : IComponent
