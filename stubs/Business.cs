@@ -253,7 +253,7 @@ namespace Hansen.Core.Business
         /// </summary>
         protected Result GetChild( string moniker, string column, out IComponent child, bool create )
         {
-            string slot = moniker + "|" + column;
+            string slot = ChildSlot( moniker, column );
             if ( m_Children.TryGetValue( slot, out child ) && Equals( ((Component)child).KeyValue, GetDataValue( column ) ) )
                 return Result.Success;
             child = null;
@@ -271,12 +271,17 @@ namespace Hansen.Core.Business
 
         protected void SetChild( string moniker, string column, IComponent child )
         {
-            m_Children[moniker + "|" + column] = child;
+            m_Children[ChildSlot( moniker, column )] = child;
         }
 
         protected void RemoveChild( string moniker, string column )
         {
-            m_Children.Remove( moniker + "|" + column );
+            m_Children.Remove( ChildSlot( moniker, column ) );
+        }
+
+        private static string ChildSlot( string moniker, string column )
+        {
+            return moniker + "|" + column;
         }
 
         private Result CheckRules()
