@@ -117,7 +117,7 @@ namespace ObneVan.FENBELIO
         /// <summary>
         /// An instance of FENBELIO_Additional_FldsData that contains the underlying FENBELIO_Additional_Flds column storage.
         /// </summary>
-        private FENBELIO_Additional_FldsBase.FENBELIO_Additional_FldsBaseData _fenbeLio_Additional_FldsBaseData = new FENBELIO_Additional_FldsBase.FENBELIO_Additional_FldsBaseData();
+        private FENBELIO_Additional_FldsBase.FENBELIO_Additional_FldsBaseData _fenbelio_Additional_FldsBaseData = new FENBELIO_Additional_FldsBase.FENBELIO_Additional_FldsBaseData();
         #endregion // Member Variables
         #region Constructors
         /// <summary>
@@ -162,7 +162,7 @@ namespace ObneVan.FENBELIO
                 // memory.
                 if ( CanAutoLoad( "CASENO" ) )
                     LoadByKey();
-                return _fenbeLio_Additional_FldsBaseData.CASENO;
+                return _fenbelio_Additional_FldsBaseData.CASENO;
             }
             set
             {
@@ -172,9 +172,9 @@ namespace ObneVan.FENBELIO
                     LoadByKey();
 
                 bool valueChanged = false;
-                if ( _fenbeLio_Additional_FldsBaseData.CASENO != value )
+                if ( _fenbelio_Additional_FldsBaseData.CASENO != value )
                 {
-                    _fenbeLio_Additional_FldsBaseData.SetDirty( "CASENO" );
+                    _fenbelio_Additional_FldsBaseData.SetDirty( "CASENO" );
                     valueChanged = true;
                 }
 
@@ -182,19 +182,19 @@ namespace ObneVan.FENBELIO
                 // being stored as given.
                 if ( IsEmptyValue( value ) )
                 {
-                    _fenbeLio_Additional_FldsBaseData.SetNull( "CASENO" );
-                    _fenbeLio_Additional_FldsBaseData.CASENO = NullDefault.StringDefault;
+                    _fenbelio_Additional_FldsBaseData.SetNull( "CASENO" );
+                    _fenbelio_Additional_FldsBaseData.CASENO = NullDefault.StringDefault;
                 }
                 else
                 {
-                    _fenbeLio_Additional_FldsBaseData.SetNotNull( "CASENO" );
-                    _fenbeLio_Additional_FldsBaseData.CASENO = value;
+                    _fenbelio_Additional_FldsBaseData.SetNotNull( "CASENO" );
+                    _fenbelio_Additional_FldsBaseData.CASENO = value;
                 }
 
                 // The change event carries the stored value, which is the null default when an
                 // empty string was assigned.
                 if ( valueChanged )
-                    InternalOnPropertyChanged( "CASENO", _fenbeLio_Additional_FldsBaseData.CASENO );
+                    InternalOnPropertyChanged( "CASENO", _fenbelio_Additional_FldsBaseData.CASENO );
             }
         }
 
@@ -209,15 +209,15 @@ namespace ObneVan.FENBELIO
             get
             {
                 // The key is returned without auto-loading, because loading needs the key itself.
-                return _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY;
+                return _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY;
             }
             set
             {
                 bool notifyParent = false;
                 bool valueChanged = false;
-                if ( _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY != value )
+                if ( _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY != value )
                 {
-                    _fenbeLio_Additional_FldsBaseData.SetDirty( "FENBELIO_ADDITIONAL_FLDSKEY" );
+                    _fenbelio_Additional_FldsBaseData.SetDirty( "FENBELIO_ADDITIONAL_FLDSKEY" );
                     valueChanged = true;
                     // A new key makes the loaded data stale. The record is marked invalid and not
                     // loaded, so the next read of any other column reloads it by the new key.
@@ -229,13 +229,13 @@ namespace ObneVan.FENBELIO
                 // An empty key is stored as the integer null default and flagged null.
                 if ( IsEmptyValue( value ) )
                 {
-                    _fenbeLio_Additional_FldsBaseData.SetNull( "FENBELIO_ADDITIONAL_FLDSKEY" );
-                    _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = NullDefault.IntDefault;
+                    _fenbelio_Additional_FldsBaseData.SetNull( "FENBELIO_ADDITIONAL_FLDSKEY" );
+                    _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = NullDefault.IntDefault;
                 }
                 else
                 {
-                    _fenbeLio_Additional_FldsBaseData.SetNotNull( "FENBELIO_ADDITIONAL_FLDSKEY" );
-                    _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = value;
+                    _fenbelio_Additional_FldsBaseData.SetNotNull( "FENBELIO_ADDITIONAL_FLDSKEY" );
+                    _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = value;
                 }
 
                 if ( notifyParent )
@@ -246,7 +246,7 @@ namespace ObneVan.FENBELIO
                 }
 
                 if ( valueChanged )
-                    InternalOnPropertyChanged( "FENBELIO_ADDITIONAL_FLDSKEY", _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY );
+                    InternalOnPropertyChanged( "FENBELIO_ADDITIONAL_FLDSKEY", _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY );
             }
         }
 
@@ -266,10 +266,10 @@ namespace ObneVan.FENBELIO
                 // When no service request number has been set, the field is given the value 1 and
                 // marked not null before the child lookup, so GetChild always receives a number.
                 // The same value appears as the SERVNO column default in GetSchemaTable.
-                if ( _fenbeLio_Additional_FldsBaseData.SERVNO == NullDefault.IntDefault )
+                if ( _fenbelio_Additional_FldsBaseData.SERVNO == NullDefault.IntDefault )
                 {
-                    _fenbeLio_Additional_FldsBaseData.SERVNO = 1;
-                    _fenbeLio_Additional_FldsBaseData.SetNotNull("SERVNO");
+                    _fenbelio_Additional_FldsBaseData.SERVNO = 1;
+                    _fenbelio_Additional_FldsBaseData.SetNotNull("SERVNO");
                 }
                 getParResult = GetChild( "Hansen.CRM.ServiceRequest", "SERVNO", out component, true );
 
@@ -278,7 +278,7 @@ namespace ObneVan.FENBELIO
                 // way, from the component into this record.
                 if ( getParResult[0].Code == 30 )
                 {
-                    ((Hansen.CRM.IServiceRequestBase)component).ServiceRequestNumber = _fenbeLio_Additional_FldsBaseData.SERVNO;
+                    ((Hansen.CRM.IServiceRequestBase)component).ServiceRequestNumber = _fenbelio_Additional_FldsBaseData.SERVNO;
                 }
                 else
                 {
@@ -289,8 +289,8 @@ namespace ObneVan.FENBELIO
                             // This copies the child's number into the record. It raises a change
                             // event but never calls SetDirty, so reading the property alone does
                             // not mark SERVNO as changed.
-                            _fenbeLio_Additional_FldsBaseData.SERVNO = ((Hansen.CRM.IServiceRequestBase)component).ServiceRequestNumber;
-                        InternalOnPropertyChanged("SERVNO", _fenbeLio_Additional_FldsBaseData.SERVNO);
+                            _fenbelio_Additional_FldsBaseData.SERVNO = ((Hansen.CRM.IServiceRequestBase)component).ServiceRequestNumber;
+                        InternalOnPropertyChanged("SERVNO", _fenbelio_Additional_FldsBaseData.SERVNO);
                     }
                 }
                 return (Hansen.CRM.IServiceRequest)component;
@@ -305,9 +305,9 @@ namespace ObneVan.FENBELIO
                 // The value counts as changed when null is assigned over a stored number, or when
                 // the new request's number differs from the stored one. Only then is SERVNO marked
                 // dirty and a change event raised.
-                if ( (value == null && _fenbeLio_Additional_FldsBaseData.SERVNO != NullDefault.IntDefault) || (value != null && _fenbeLio_Additional_FldsBaseData.SERVNO != ((Hansen.CRM.IServiceRequestBase)value).ServiceRequestNumber) )
+                if ( (value == null && _fenbelio_Additional_FldsBaseData.SERVNO != NullDefault.IntDefault) || (value != null && _fenbelio_Additional_FldsBaseData.SERVNO != ((Hansen.CRM.IServiceRequestBase)value).ServiceRequestNumber) )
                 {
-                    _fenbeLio_Additional_FldsBaseData.SetDirty("SERVNO");
+                    _fenbelio_Additional_FldsBaseData.SetDirty("SERVNO");
                     valueChanged = true;
                 }
                 // A null request and a request whose number is 0 are handled the same way. The
@@ -316,20 +316,20 @@ namespace ObneVan.FENBELIO
                 if ( value == null || ((Hansen.CRM.IServiceRequestBase)value).ServiceRequestNumber == 0 )
                 { 
                     RemoveChild( "Hansen.CRM.ServiceRequest", "SERVNO" );
-                    _fenbeLio_Additional_FldsBaseData.SERVNO = 1;
+                    _fenbelio_Additional_FldsBaseData.SERVNO = 1;
                 }
                 else
                 {
                     // SetChild runs before the number is copied, so the cached child and the
                     // stored number point to the same request.
                     SetChild("Hansen.CRM.ServiceRequest", "SERVNO", value);
-                        _fenbeLio_Additional_FldsBaseData.SERVNO = ((Hansen.CRM.IServiceRequestBase)value).ServiceRequestNumber;
+                        _fenbelio_Additional_FldsBaseData.SERVNO = ((Hansen.CRM.IServiceRequestBase)value).ServiceRequestNumber;
                 }
                 // Every branch above leaves a number in the field, so SERVNO is always marked not
                 // null after a set.
-                _fenbeLio_Additional_FldsBaseData.SetNotNull("SERVNO");
+                _fenbelio_Additional_FldsBaseData.SetNotNull("SERVNO");
                 if ( valueChanged )
-                    InternalOnPropertyChanged("SERVNO", _fenbeLio_Additional_FldsBaseData.SERVNO);
+                    InternalOnPropertyChanged("SERVNO", _fenbelio_Additional_FldsBaseData.SERVNO);
             }
         }
         /// <summary>
@@ -349,7 +349,7 @@ namespace ObneVan.FENBELIO
         public override IComponentData UnderlyingDataStore
         {
             get {
-                return _fenbeLio_Additional_FldsBaseData;
+                return _fenbelio_Additional_FldsBaseData;
             }
         }
 
@@ -430,35 +430,35 @@ namespace ObneVan.FENBELIO
                     // skips this, for the same reason as in the key property.
                     if ( CanAutoLoad( name ) )
                         LoadByKey();
-                    retVal = _fenbeLio_Additional_FldsBaseData.ADDBY;
+                    retVal = _fenbelio_Additional_FldsBaseData.ADDBY;
                     break;
                 case "ADDDTTM":
                     if ( CanAutoLoad( name ) )
                         LoadByKey();
-                    retVal = _fenbeLio_Additional_FldsBaseData.ADDDTTM;
+                    retVal = _fenbelio_Additional_FldsBaseData.ADDDTTM;
                     break;
                 case "CASENO":
                     if ( CanAutoLoad( name ) )
                         LoadByKey();
-                    retVal = _fenbeLio_Additional_FldsBaseData.CASENO;
+                    retVal = _fenbelio_Additional_FldsBaseData.CASENO;
                     break;
                 case "FENBELIO_ADDITIONAL_FLDSKEY":
-                    retVal = _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY;
+                    retVal = _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY;
                     break;
                 case "MODBY":
                     if ( CanAutoLoad( name ) )
                         LoadByKey();
-                    retVal = _fenbeLio_Additional_FldsBaseData.MODBY;
+                    retVal = _fenbelio_Additional_FldsBaseData.MODBY;
                     break;
                 case "MODDTTM":
                     if ( CanAutoLoad( name ) )
                         LoadByKey();
-                    retVal = _fenbeLio_Additional_FldsBaseData.MODDTTM;
+                    retVal = _fenbelio_Additional_FldsBaseData.MODDTTM;
                     break;
                 case "SERVNO":
                     if ( CanAutoLoad( name ) )
                         LoadByKey();
-                    retVal = _fenbeLio_Additional_FldsBaseData.SERVNO;
+                    retVal = _fenbelio_Additional_FldsBaseData.SERVNO;
                     break;
                 default:
                     // Names that are not columns of this table are passed to the base class.
@@ -709,21 +709,21 @@ namespace ObneVan.FENBELIO
                     {
                         // The dirty flag and the change event fire only on a real change. The null
                         // flag, however, is set again on every call.
-                        if ( (string)value != _fenbeLio_Additional_FldsBaseData.ADDBY )
+                        if ( (string)value != _fenbelio_Additional_FldsBaseData.ADDBY )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetDirty( "ADDBY" );
-                            _fenbeLio_Additional_FldsBaseData.ADDBY = (string)value;
-                            InternalOnPropertyChanged( "ADDBY", _fenbeLio_Additional_FldsBaseData.ADDBY );                        
+                            _fenbelio_Additional_FldsBaseData.SetDirty( "ADDBY" );
+                            _fenbelio_Additional_FldsBaseData.ADDBY = (string)value;
+                            InternalOnPropertyChanged( "ADDBY", _fenbelio_Additional_FldsBaseData.ADDBY );                        
                         }
                         // An empty string is still stored as given here, unlike in the CaseNumber
                         // setter, and only its null flag is set.
                         if (IsEmptyValue( value ) )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNull("ADDBY");
+                            _fenbelio_Additional_FldsBaseData.SetNull("ADDBY");
                         }
                         else
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNotNull("ADDBY");
+                            _fenbelio_Additional_FldsBaseData.SetNotNull("ADDBY");
                         }
                     }
                     else
@@ -736,19 +736,19 @@ namespace ObneVan.FENBELIO
                         LoadByKey();
                     if ( value is DateTime )
                     {
-                        if ( (DateTime)value != _fenbeLio_Additional_FldsBaseData.ADDDTTM )
+                        if ( (DateTime)value != _fenbelio_Additional_FldsBaseData.ADDDTTM )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetDirty( "ADDDTTM" );
-                            _fenbeLio_Additional_FldsBaseData.ADDDTTM = (DateTime)value;
-                            InternalOnPropertyChanged( "ADDDTTM", _fenbeLio_Additional_FldsBaseData.ADDDTTM );                        
+                            _fenbelio_Additional_FldsBaseData.SetDirty( "ADDDTTM" );
+                            _fenbelio_Additional_FldsBaseData.ADDDTTM = (DateTime)value;
+                            InternalOnPropertyChanged( "ADDDTTM", _fenbelio_Additional_FldsBaseData.ADDDTTM );                        
                         }
                         if (IsEmptyValue( value ) )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNull("ADDDTTM");
+                            _fenbelio_Additional_FldsBaseData.SetNull("ADDDTTM");
                         }
                         else
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNotNull("ADDDTTM");
+                            _fenbelio_Additional_FldsBaseData.SetNotNull("ADDDTTM");
                         }
                     }
                     else
@@ -761,19 +761,19 @@ namespace ObneVan.FENBELIO
                         LoadByKey();
                     if ( value is string )
                     {
-                        if ( (string)value != _fenbeLio_Additional_FldsBaseData.CASENO )
+                        if ( (string)value != _fenbelio_Additional_FldsBaseData.CASENO )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetDirty( "CASENO" );
-                            _fenbeLio_Additional_FldsBaseData.CASENO = (string)value;
-                            InternalOnPropertyChanged( "CASENO", _fenbeLio_Additional_FldsBaseData.CASENO );                        
+                            _fenbelio_Additional_FldsBaseData.SetDirty( "CASENO" );
+                            _fenbelio_Additional_FldsBaseData.CASENO = (string)value;
+                            InternalOnPropertyChanged( "CASENO", _fenbelio_Additional_FldsBaseData.CASENO );                        
                         }
                         if (IsEmptyValue( value ) )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNull("CASENO");
+                            _fenbelio_Additional_FldsBaseData.SetNull("CASENO");
                         }
                         else
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNotNull("CASENO");
+                            _fenbelio_Additional_FldsBaseData.SetNotNull("CASENO");
                         }
                     }
                     else
@@ -786,24 +786,24 @@ namespace ObneVan.FENBELIO
                     // record and notifies the parent.
                     if ( value is int )
                     {
-                        if ( (int)value != _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY )
+                        if ( (int)value != _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetDirty( "FENBELIO_ADDITIONAL_FLDSKEY" );
+                            _fenbelio_Additional_FldsBaseData.SetDirty( "FENBELIO_ADDITIONAL_FLDSKEY" );
                             IsValid = false;
                             IsLoaded = false;
                             // Here the new key is stored after IsValid and IsLoaded are cleared
                             // and before the parent is notified, so the parent sees the new key.
-                            _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = (int)value;
+                            _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = (int)value;
                             NotifyParent();
-                            InternalOnPropertyChanged( "FENBELIO_ADDITIONAL_FLDSKEY", _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY );
+                            InternalOnPropertyChanged( "FENBELIO_ADDITIONAL_FLDSKEY", _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY );
                         }
                         if (IsEmptyValue( value ) )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNull("FENBELIO_ADDITIONAL_FLDSKEY");
+                            _fenbelio_Additional_FldsBaseData.SetNull("FENBELIO_ADDITIONAL_FLDSKEY");
                         }
                         else
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNotNull("FENBELIO_ADDITIONAL_FLDSKEY");
+                            _fenbelio_Additional_FldsBaseData.SetNotNull("FENBELIO_ADDITIONAL_FLDSKEY");
                         }
                     }
                     else
@@ -816,19 +816,19 @@ namespace ObneVan.FENBELIO
                         LoadByKey();
                     if ( value is string )
                     {
-                        if ( (string)value != _fenbeLio_Additional_FldsBaseData.MODBY )
+                        if ( (string)value != _fenbelio_Additional_FldsBaseData.MODBY )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetDirty( "MODBY" );
-                            _fenbeLio_Additional_FldsBaseData.MODBY = (string)value;
-                            InternalOnPropertyChanged( "MODBY", _fenbeLio_Additional_FldsBaseData.MODBY );                        
+                            _fenbelio_Additional_FldsBaseData.SetDirty( "MODBY" );
+                            _fenbelio_Additional_FldsBaseData.MODBY = (string)value;
+                            InternalOnPropertyChanged( "MODBY", _fenbelio_Additional_FldsBaseData.MODBY );                        
                         }
                         if (IsEmptyValue( value ) )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNull("MODBY");
+                            _fenbelio_Additional_FldsBaseData.SetNull("MODBY");
                         }
                         else
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNotNull("MODBY");
+                            _fenbelio_Additional_FldsBaseData.SetNotNull("MODBY");
                         }
                     }
                     else
@@ -841,19 +841,19 @@ namespace ObneVan.FENBELIO
                         LoadByKey();
                     if ( value is DateTime )
                     {
-                        if ( (DateTime)value != _fenbeLio_Additional_FldsBaseData.MODDTTM )
+                        if ( (DateTime)value != _fenbelio_Additional_FldsBaseData.MODDTTM )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetDirty( "MODDTTM" );
-                            _fenbeLio_Additional_FldsBaseData.MODDTTM = (DateTime)value;
-                            InternalOnPropertyChanged( "MODDTTM", _fenbeLio_Additional_FldsBaseData.MODDTTM );                        
+                            _fenbelio_Additional_FldsBaseData.SetDirty( "MODDTTM" );
+                            _fenbelio_Additional_FldsBaseData.MODDTTM = (DateTime)value;
+                            InternalOnPropertyChanged( "MODDTTM", _fenbelio_Additional_FldsBaseData.MODDTTM );                        
                         }
                         if (IsEmptyValue( value ) )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNull("MODDTTM");
+                            _fenbelio_Additional_FldsBaseData.SetNull("MODDTTM");
                         }
                         else
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNotNull("MODDTTM");
+                            _fenbelio_Additional_FldsBaseData.SetNotNull("MODDTTM");
                         }
                     }
                     else
@@ -868,19 +868,19 @@ namespace ObneVan.FENBELIO
                     {
                         // Only the number is stored here. The linked ServiceRequest child is not
                         // changed, unlike with the SERVNO property setter.
-                        if ( (int)value != _fenbeLio_Additional_FldsBaseData.SERVNO )
+                        if ( (int)value != _fenbelio_Additional_FldsBaseData.SERVNO )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetDirty( "SERVNO" );
-                            _fenbeLio_Additional_FldsBaseData.SERVNO = (int)value;
-                            InternalOnPropertyChanged( "SERVNO", _fenbeLio_Additional_FldsBaseData.SERVNO );                        
+                            _fenbelio_Additional_FldsBaseData.SetDirty( "SERVNO" );
+                            _fenbelio_Additional_FldsBaseData.SERVNO = (int)value;
+                            InternalOnPropertyChanged( "SERVNO", _fenbelio_Additional_FldsBaseData.SERVNO );                        
                         }
                         if (IsEmptyValue( value ) )
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNull("SERVNO");
+                            _fenbelio_Additional_FldsBaseData.SetNull("SERVNO");
                         }
                         else
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNotNull("SERVNO");
+                            _fenbelio_Additional_FldsBaseData.SetNotNull("SERVNO");
                         }
                     }
                     else
@@ -900,13 +900,13 @@ namespace ObneVan.FENBELIO
         /// </summary>
         public override void SetDefaultValues()
         {
-            _fenbeLio_Additional_FldsBaseData.ADDBY = NullDefault.StringDefault;
-            _fenbeLio_Additional_FldsBaseData.ADDDTTM = NullDefault.DateTimeDefault;
-            _fenbeLio_Additional_FldsBaseData.CASENO = NullDefault.StringDefault;
-            _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = NullDefault.IntDefault;
-            _fenbeLio_Additional_FldsBaseData.MODBY = NullDefault.StringDefault;
-            _fenbeLio_Additional_FldsBaseData.MODDTTM = NullDefault.DateTimeDefault;
-            _fenbeLio_Additional_FldsBaseData.SERVNO = NullDefault.IntDefault;
+            _fenbelio_Additional_FldsBaseData.ADDBY = NullDefault.StringDefault;
+            _fenbelio_Additional_FldsBaseData.ADDDTTM = NullDefault.DateTimeDefault;
+            _fenbelio_Additional_FldsBaseData.CASENO = NullDefault.StringDefault;
+            _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = NullDefault.IntDefault;
+            _fenbelio_Additional_FldsBaseData.MODBY = NullDefault.StringDefault;
+            _fenbelio_Additional_FldsBaseData.MODDTTM = NullDefault.DateTimeDefault;
+            _fenbelio_Additional_FldsBaseData.SERVNO = NullDefault.IntDefault;
             // The base defaults run after this class's columns are set.
             base.SetDefaultValues();
         }

@@ -18,7 +18,7 @@ namespace ObneVan.FENBELIO
 	public class FENBELIO_Additional_FldsCollectionBase : EnhancedComponentCollection
 	{
         #region Fields
-        private FENBELIO_Additional_FldsBase.FENBELIO_Additional_FldsBaseData _fenbeLio_Additional_FldsBaseData = new ObneVan.FENBELIO.FENBELIO_Additional_FldsBase.FENBELIO_Additional_FldsBaseData();
+        private FENBELIO_Additional_FldsBase.FENBELIO_Additional_FldsBaseData _fenbelio_Additional_FldsBaseData = new ObneVan.FENBELIO.FENBELIO_Additional_FldsBase.FENBELIO_Additional_FldsBaseData();
         #endregion
 
         #region Constructors
@@ -47,15 +47,15 @@ namespace ObneVan.FENBELIO
 
 		public virtual System.Int32 FENBELIO_Additional_FldsKey
         {
-            get { return _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY; }            
+            get { return _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY; }            
             set
 			{
                 bool bParentNotify = false;
                 bool bPropertyChangedNotify = false;
                 
-                if(_fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY != value)
+                if(_fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY != value)
                 {
-                    _fenbeLio_Additional_FldsBaseData.SetDirty("FENBELIO_ADDITIONAL_FLDSKEY");
+                    _fenbelio_Additional_FldsBaseData.SetDirty("FENBELIO_ADDITIONAL_FLDSKEY");
                     bPropertyChangedNotify = true;
                     this.IsValid = false;
                     this.IsLoaded = false;
@@ -64,13 +64,13 @@ namespace ObneVan.FENBELIO
 
                 if(Hansen.Core.Business.Component.IsEmptyValue(value))
                 {
-                    _fenbeLio_Additional_FldsBaseData.SetNull("FENBELIO_ADDITIONAL_FLDSKEY");
-					_fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = NullDefault.IntDefault;
+                    _fenbelio_Additional_FldsBaseData.SetNull("FENBELIO_ADDITIONAL_FLDSKEY");
+					_fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = NullDefault.IntDefault;
                 }
                 else
                 {
-                    _fenbeLio_Additional_FldsBaseData.SetNotNull("FENBELIO_ADDITIONAL_FLDSKEY");
-                    _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = value;
+                    _fenbelio_Additional_FldsBaseData.SetNotNull("FENBELIO_ADDITIONAL_FLDSKEY");
+                    _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = value;
                 }
 
                 if (bParentNotify)
@@ -80,7 +80,7 @@ namespace ObneVan.FENBELIO
 
                 if (bPropertyChangedNotify)
                 {
-                    this.InternalOnPropertyChanged("FENBELIO_ADDITIONAL_FLDSKEY", _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY);
+                    this.InternalOnPropertyChanged("FENBELIO_ADDITIONAL_FLDSKEY", _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY);
                 }
 
 			}
@@ -97,7 +97,7 @@ namespace ObneVan.FENBELIO
 		/// Gets the UnderlyingDataStore object.
 		/// </summary>
 		[ClientVisibility(Hansen.Core.Attributes.ClientVisibility.VisibilityLevel.Internal)]
-		public override IComponentData UnderlyingDataStore { get { return _fenbeLio_Additional_FldsBaseData; } }
+		public override IComponentData UnderlyingDataStore { get { return _fenbelio_Additional_FldsBaseData; } }
         #endregion
         
         #region Methods
@@ -107,7 +107,7 @@ namespace ObneVan.FENBELIO
             switch(name.ToUpper())
 			{
 				case "FENBELIO_ADDITIONAL_FLDSKEY":
-					returnValue = _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY;
+					returnValue = _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY;
 					break;
 				default:
 				{
@@ -174,22 +174,22 @@ namespace ObneVan.FENBELIO
 				case "FENBELIO_ADDITIONAL_FLDSKEY":
                     if (value is System.Int32)
                     {
-                        if (_fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY != (System.Int32)value)
+                        if (_fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY != (System.Int32)value)
 						{
-                            _fenbeLio_Additional_FldsBaseData.SetDirty("FENBELIO_ADDITIONAL_FLDSKEY");
+                            _fenbelio_Additional_FldsBaseData.SetDirty("FENBELIO_ADDITIONAL_FLDSKEY");
                             this.IsValid = false;
                             this.IsLoaded = false;
-                            _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = (System.Int32)value;
+                            _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = (System.Int32)value;
                             this.NotifyParent();
-						    this.InternalOnPropertyChanged("FENBELIO_ADDITIONAL_FLDSKEY", _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY);
+						    this.InternalOnPropertyChanged("FENBELIO_ADDITIONAL_FLDSKEY", _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY);
 						}
                         if (Hansen.Core.Business.Component.IsEmptyValue(value))
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNull("FENBELIO_ADDITIONAL_FLDSKEY");
+                            _fenbelio_Additional_FldsBaseData.SetNull("FENBELIO_ADDITIONAL_FLDSKEY");
                         }
                         else
                         {
-                            _fenbeLio_Additional_FldsBaseData.SetNotNull("FENBELIO_ADDITIONAL_FLDSKEY");
+                            _fenbelio_Additional_FldsBaseData.SetNotNull("FENBELIO_ADDITIONAL_FLDSKEY");
                         }
                     }
                     else
@@ -216,13 +216,13 @@ namespace ObneVan.FENBELIO
 		/// </summary>
 		public override void SetDefaultValues()
 		{
-            _fenbeLio_Additional_FldsBaseData.ADDBY = NullDefault.StringDefault;
-            _fenbeLio_Additional_FldsBaseData.ADDDTTM = NullDefault.DateTimeDefault;
-            _fenbeLio_Additional_FldsBaseData.CASENO = NullDefault.StringDefault;
-            _fenbeLio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = NullDefault.IntDefault;
-            _fenbeLio_Additional_FldsBaseData.MODBY = NullDefault.StringDefault;
-            _fenbeLio_Additional_FldsBaseData.MODDTTM = NullDefault.DateTimeDefault;
-            _fenbeLio_Additional_FldsBaseData.SERVNO = NullDefault.IntDefault;
+            _fenbelio_Additional_FldsBaseData.ADDBY = NullDefault.StringDefault;
+            _fenbelio_Additional_FldsBaseData.ADDDTTM = NullDefault.DateTimeDefault;
+            _fenbelio_Additional_FldsBaseData.CASENO = NullDefault.StringDefault;
+            _fenbelio_Additional_FldsBaseData.FENBELIO_ADDITIONAL_FLDSKEY = NullDefault.IntDefault;
+            _fenbelio_Additional_FldsBaseData.MODBY = NullDefault.StringDefault;
+            _fenbelio_Additional_FldsBaseData.MODDTTM = NullDefault.DateTimeDefault;
+            _fenbelio_Additional_FldsBaseData.SERVNO = NullDefault.IntDefault;
 			base.SetDefaultValues();
 		}
         #endregion
