@@ -398,12 +398,12 @@ namespace ObneVan.FENBELIO
                 {
                     // Failures are gathered into the result rather than thrown, so one call
                     // reports every problem at once.
-                    result = result.Add(new Result(549181557844036, (ResultSeverity)ResultSeverity.Critical, LoadLocalString("Component_ErrorInvalidRecord", new string[]{"SERVNO"})));
+                    result = result.Add(new Result(549181557844036, ResultSeverity.Critical, LoadLocalString("Component_ErrorInvalidRecord", new string[]{"SERVNO"})));
                     result = result.Add(checkInDatabaseResult);
                 }
                 else if ( IsDirty("SERVNO") && !SERVNO.IsEffective && ((IReadOnlyComponent)SERVNO).IsLoaded )
                 {
-                    result = result.Add(new Result(2029, (ResultSeverity)ResultSeverity.Critical, LoadLocalString("Component_ErrorNotEffective", new string[]{"SERVNO"})));
+                    result = result.Add(new Result(2029, ResultSeverity.Critical, LoadLocalString("Component_ErrorNotEffective", new string[]{"SERVNO"})));
                 }
                 else
                 {
@@ -728,7 +728,7 @@ namespace ObneVan.FENBELIO
                     }
                     else
                     {
-                        result = new Result(28011, (ResultSeverity)ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.String", System.Convert.ToString(value)}));
+                        result = new Result(28011, ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.String", System.Convert.ToString(value)}));
                     }
                     break;
                 case "ADDDTTM":
@@ -753,7 +753,7 @@ namespace ObneVan.FENBELIO
                     }
                     else
                     {
-                        result = new Result(28011, (ResultSeverity)ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.DateTime", System.Convert.ToString(value)}));
+                        result = new Result(28011, ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.DateTime", System.Convert.ToString(value)}));
                     }
                     break;
                 case "CASENO":
@@ -778,7 +778,7 @@ namespace ObneVan.FENBELIO
                     }
                     else
                     {
-                        result = new Result(28011, (ResultSeverity)ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.String", System.Convert.ToString(value)}));
+                        result = new Result(28011, ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.String", System.Convert.ToString(value)}));
                     }
                     break;
                 case "FENBELIO_ADDITIONAL_FLDSKEY":
@@ -808,7 +808,7 @@ namespace ObneVan.FENBELIO
                     }
                     else
                     {
-                        result = new Result(28011, (ResultSeverity)ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.Int32", System.Convert.ToString(value)}));
+                        result = new Result(28011, ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.Int32", System.Convert.ToString(value)}));
                     }
                     break;
                 case "MODBY":
@@ -833,7 +833,7 @@ namespace ObneVan.FENBELIO
                     }
                     else
                     {
-                        result = new Result(28011, (ResultSeverity)ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.String", System.Convert.ToString(value)}));
+                        result = new Result(28011, ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.String", System.Convert.ToString(value)}));
                     }
                     break;
                 case "MODDTTM":
@@ -858,7 +858,7 @@ namespace ObneVan.FENBELIO
                     }
                     else
                     {
-                        result = new Result(28011, (ResultSeverity)ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.DateTime", System.Convert.ToString(value)}));
+                        result = new Result(28011, ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.DateTime", System.Convert.ToString(value)}));
                     }
                     break;
                 case "SERVNO":
@@ -885,7 +885,7 @@ namespace ObneVan.FENBELIO
                     }
                     else
                     {
-                        result = new Result(28011, (ResultSeverity)ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.Int32", System.Convert.ToString(value)}));
+                        result = new Result(28011, ResultSeverity.Error, LoadLocalString("Component_ErrorInvalidValue", new string[]{name, "System.Int32", System.Convert.ToString(value)}));
                     }
                     break;
                 default:
