@@ -398,7 +398,7 @@ namespace ObneVan.FENBELIO
                 {
                     // Failures are gathered into the result rather than thrown, so one call
                     // reports every problem at once.
-                    result = result.Add(new Result(549181557844036, ResultSeverity.Critical, LoadLocalString("Component_ErrorInvalidRecord", new string[]{"SERVNO"})));
+                    result = result.Add(new Result(FENBELIO_Additional_FldsErrors.INVALIDSERVNO, ResultSeverity.Critical, LoadLocalString("Component_ErrorInvalidRecord", new string[]{"SERVNO"})));
                     result = result.Add(checkInDatabaseResult);
                 }
                 else if ( IsDirty("SERVNO") && !SERVNO.IsEffective && ((IReadOnlyComponent)SERVNO).IsLoaded )
