@@ -366,8 +366,6 @@ namespace ObneVan.FENBELIO
 
             Result result = Result.Success;
 
-            Result checkAllRequiredResult = Result.Success;
-
             result = base.CheckAllRequired();
             return result;
         }
