@@ -115,7 +115,7 @@ namespace ObneVan.FENBELIO
         protected static SchemaTable m_SchemaTable = null;
         private static object m_SchemaTableSync = new object();
         /// <summary>
-        /// An instance of FENBELIO_Additional_FldsData that contains the underlying FENBELIO_Additional_Flds column storage.
+        /// An instance of FENBELIO_Additional_FldsBaseData that contains the underlying FENBELIO_Additional_Flds column storage.
         /// </summary>
         private FENBELIO_Additional_FldsBase.FENBELIO_Additional_FldsBaseData _fenbelio_Additional_FldsBaseData = new FENBELIO_Additional_FldsBase.FENBELIO_Additional_FldsBaseData();
         #endregion // Member Variables
@@ -144,8 +144,8 @@ namespace ObneVan.FENBELIO
             // instance has the same key column and defaults.
             this.m_sTableName = "FENBELIO_ADDITIONAL_FLDS";
             this.KeyColumns.Add(new Hansen.Core.Data.DBRef(this.m_sTableName, "FENBELIO_ADDITIONAL_FLDSKEY"));
-            // Defaults are applied after the base constructor has read the serialized data, so any
-            // fields it filled are overwritten with null defaults here.
+            // The column values are written back from the serialized data after all constructors
+            // have run, so these null defaults hold only for columns that were not saved.
             this.SetDefaultValues();
         }
         #endregion // Constructors
